@@ -2,6 +2,7 @@ using Mafi.Collections.ImmutableCollections;
 using Mafi.Core;
 using Mafi.Core.Map;
 using Mafi.Core.Products;
+using Mafi.Core.Prototypes;
 using Mafi.Core.Terrain;
 using Mafi.Core.Terrain.Generation;
 using Mafi.Core.Terrain.Props;
@@ -10,6 +11,28 @@ using Mafi.Localization;
 
 namespace Mafi.Base.Terrain.Maps {
   public partial class CraterStaticIslandMap : IStaticIslandMap {
+
+    public static readonly LocStr LocName;
+    public static readonly LocStr LocDescription;
+
+    private readonly ProtosDb m_protosDb;
+
+    public ImmutableArray<IVirtualTerrainResource> VirtualResources { get; }
+    public ImmutableArray<ITerrainPostProcessor> PostProcessors { get; }
+    public ImmutableArray<TerrainPropMapData> TerrainProps { get; }
+    public IslandMapConfig Config { get; }
+
+    public CraterStaticIslandMap(ProtosDb protosDb) {
+      this.m_protosDb = protosDb;
+      this.VirtualResources = this.createVirtualResources();
+      this.PostProcessors = this.createPostProcessors();
+      this.TerrainProps = this.getTerrainProps();
+      this.Config = this.createMapConfig();
+    }
+
+    public static StaticIslandMapPreviewData GetPreviewData() {
+      return new StaticIslandMapPreviewData(LocName, LocDescription, protosDb => new CraterStaticIslandMap(protosDb));
+    }
 
     /// <summary>
     /// Five deposits: two crude oil and three groundwater. Each gets a quantity, a centre tile with
