@@ -74,10 +74,8 @@ namespace Mafi.Base.Terrain.Maps {
     /// LocDescription are set before any preview reads them.
     /// </summary>
     static CraterStaticIslandMap() {
-      LocStr str1 = Loc.Str("CraterStaticIslandMap__name", "The Crater", "Map name");
-      LocName = str1;
-      LocStr str2 = Loc.Str("CraterStaticIslandMap__desc", "There are rumors that this crater was not formed naturally, but it is a long abandoned uranium mine. While the uranium is gone, there are still many valuable resources left exposed. You will need to be extremely careful to not breach the outer perimeter otherwise the ocean will flood the entire crater!", "Map description");
-      LocDescription = str2;
+      LocName = Loc.Str("CraterStaticIslandMap__name", "The Crater", "Map name");
+      LocDescription = Loc.Str("CraterStaticIslandMap__desc", "There are rumors that this crater was not formed naturally, but it is a long abandoned uranium mine. While the uranium is gone, there are still many valuable resources left exposed. You will need to be extremely careful to not breach the outer perimeter otherwise the ocean will flood the entire crater!", "Map description");
     }
   }
 }
